@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Farro
+{
+    public partial class App : Application
+    {
+    }
+}
