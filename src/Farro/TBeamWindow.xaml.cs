@@ -14,7 +14,7 @@ namespace Farro
     /// <summary>
     /// Interaction logic for TBeamWindow.xaml
     /// </summary>
-    public partial class TBeamWindow : Window
+    public partial class TBeamWindow : Window, INotifyPropertyChanged
     {
         public TBeamWindow()
         {

@@ -39,10 +39,10 @@ namespace Farro.Model
         private double _at4;
 
         /// <summary>
-        /// A public field, not a property, so a binding to it by name finds nothing; each
-        /// Combination carries its own reinforcement, forces and results.
+        /// A property, so that the views bind to it by name; each Combination carries its own
+        /// reinforcement, forces and results.
         /// </summary>
-        public ObservableCollection<Combination> combinations = new ObservableCollection<Combination>();
+        public ObservableCollection<Combination> combinations { get; set; } = new ObservableCollection<Combination>();
 
         public string Name { get; set; }
         public Int32 REI { get; set; }
