@@ -84,6 +84,20 @@ namespace Farro.Tests
             // Both faces along h are heated, so h0 = h - a1 - at1.
             Assert.Equal(0.3 * 22 * (0.4 - 2 * 0.0313) * (0.4 - 0.05 - 0.0313), result.kT_Q1z.Qult1, 9);
             Assert.Equal(0.5 * 1.75 * (0.4 - 2 * 0.0313) * (0.4 - 0.05 - 0.0313), result.kT_Q2y.Qb2, 9);
+            // The axial force widens the compressed zone of both eccentric compression checks.
+            Assert.Equal(0.675, result.kT_Nz.value);
+            Assert.Equal(0.767, result.kT_Ny.value);
+        }
+
+        [Fact]
+        public void RColumn_without_axial_force_clears_both_N_checks()
+        {
+            var column = new RColumn();
+            column.Compute();
+            column.combinations[0].force_norm_full.Nx = 0;
+            column.Compute();
+            Assert.Equal(0, column.combinations[0].result.kT_Nz.value);
+            Assert.Equal(0, column.combinations[0].result.kT_Ny.value);
         }
 
         [Fact]
@@ -102,6 +116,7 @@ namespace Farro.Tests
             // compression, so h0 ends at those bars.
             Assert.Equal(0, result.kT_Mx.value);
             Assert.Equal(0.2 - 0.03 - 0.03, result.kT_Mx.h0s, 9);
+            Assert.Equal(0.629, result.kT_Ny.value);
         }
     }
 }

@@ -149,6 +149,21 @@ namespace Farro.Tests
         }
 
         [Fact]
+        public void Bending_takes_the_axial_force_into_the_compressed_zone()
+        {
+            // Rs·As = 400·0.001 = 0.4 MN against Rb·b = 20·0.3 = 6 MN/m; no compression steel is needed.
+            var plain = strength_calculation.Bending(0.4, 0.3, 0, 0.05, 20, 400, 400, 200000, 0.001, 0.0002, 0.05, 0.05);
+            var compressed = strength_calculation.Bending(0.4, 0.3, 0.3, 0.05, 20, 400, 400, 200000, 0.001, 0.0002, 0.05, 0.05);
+            var stretched = strength_calculation.Bending(0.4, 0.3, -0.2, 0.05, 20, 400, 400, 200000, 0.001, 0.0002, 0.05, 0.05);
+            var torn = strength_calculation.Bending(0.4, 0.3, -0.5, 0.05, 20, 400, 400, 200000, 0.001, 0.0002, 0.05, 0.05);
+            Assert.Equal(0.4 / 6, plain.x, 9);
+            Assert.Equal(0.7 / 6, compressed.x, 9);
+            Assert.Equal(0.2 / 6, stretched.x, 9);
+            Assert.Equal(0, torn.x);
+            Assert.Equal(20 * 0.3 * compressed.x * (0.35 - 0.5 * compressed.x), compressed.Mb, 9);
+        }
+
+        [Fact]
         public void Construction_validation()
         {
             var wall = new Wall();

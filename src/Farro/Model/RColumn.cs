@@ -98,14 +98,15 @@ namespace Farro.Model
         }
         /// <summary>
         /// A positive Nx goes to Eccentric_Stretching and a negative Nx to Eccentric_Compression,
-        /// which receives the magnitude. With Nx equal to zero, only kT_Ny.value is set to 0, and
-        /// kT_Nz keeps whatever value it already held.
+        /// which receives the magnitude. With Nx equal to zero, both kT_Ny.value and kT_Nz.value
+        /// are set to 0.
         /// </summary>
         private void get_N(Parameter cp, Reinforcement rf, Force f, Result rs)
         {
             if (f.Nx == 0)
             {
                 rs.kT_Ny.value = 0;
+                rs.kT_Nz.value = 0;
             }
             else if (f.Nx > 0)
             {

@@ -72,7 +72,7 @@ namespace Farro.Model
             else
             {
                 // Large eccentricity: N is passed in with its sign flipped as a tensile axial
-                // force. Bending never reads N, so only M and the bars matter here.
+                // force, which Bending takes into its force balance and so shrinks x.
                 Result_Item result_calc = Bending(h, b, -1 * N, M, Rb, Rs, Rsc, Es, As, Asc, _as, asc, at);
                 result.value = N * e0 / (result_calc.Mb + result_calc.Msc);
                 return result;
@@ -129,7 +129,8 @@ namespace Farro.Model
             // Compression steel is counted only up to the amount the moment needs. A negative
             // demand drops it to zero, and a demand at or above Asc keeps the full area.
             if (Asctr > 0 & Asctr < Asc) Asc = Asctr; else if (Asctr <= 0) Asc = 0;
-            double x = (Rs * As - Rsc * Asc) / (Rb * b);
+            // A compressive N enlarges the compressed zone and a tensile (negative) one shrinks it.
+            double x = (N + Rs * As - Rsc * Asc) / (Rb * b);
             if (x < 0) x = 0;
             double ksi = x / h0s;
             // x is capped at ksi_r*h0s, but the ksi stored in the result keeps the value it had
@@ -209,7 +210,7 @@ namespace Farro.Model
                 {
                     Asc = 0;
                 }
-                // Unlike Bending, N is included in the force balance here.
+                // As in Bending, N is included in the force balance.
                 double x = (N + Rs * As - Rsc * Asc - Rb * A2) / (Rb * b);
                 if (x < 0) x = 0;
                 double ksi = x / h0s;
