@@ -5,7 +5,7 @@ namespace Microsoft.Office.Interop.Word
     /// <summary>
     /// Word's application class. new Application() starts Word through its CoClass.
     /// </summary>
-    [ComImport, Guid("00020970-0000-0000-C000-000000000046"), CoClass(typeof(ApplicationClass)), TypeIdentifier]
+    [ComImport, Guid("00020970-0000-0000-C000-000000000046"), CoClass(typeof(ApplicationClass)), TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Application : _Application
     {
     }

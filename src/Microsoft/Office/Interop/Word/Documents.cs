@@ -11,7 +11,7 @@ namespace Microsoft.Office.Interop.Word
     /// <summary>
     /// Word's open-document collection. Only Add is declared.
     /// </summary>
-    [ComImport, DefaultMember("Item"), Guid("0002096C-0000-0000-C000-000000000046"), TypeIdentifier]
+    [ComImport, DefaultMember("Item"), Guid("0002096C-0000-0000-C000-000000000046"), TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Documents : IEnumerable
     {
         /// <summary>

@@ -9,7 +9,7 @@ namespace Microsoft.Office.Interop.Word
     /// Find object of a Word selection. Execute both searches and, through ReplaceWith and Replace,
     /// substitutes text.
     /// </summary>
-    [ComImport, Guid("000209B0-0000-0000-C000-000000000046"), TypeIdentifier]
+    [ComImport, Guid("000209B0-0000-0000-C000-000000000046"), TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Find
     {
         /// <summary>

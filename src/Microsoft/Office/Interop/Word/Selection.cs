@@ -9,7 +9,7 @@ namespace Microsoft.Office.Interop.Word
     /// <summary>
     /// Current selection or cursor in Word. Setting Text replaces the selected content.
     /// </summary>
-    [ComImport, Guid("00020975-0000-0000-C000-000000000046"), TypeIdentifier, DefaultMember("Text")]
+    [ComImport, Guid("00020975-0000-0000-C000-000000000046"), TypeIdentifier, DefaultMember("Text"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface Selection
     {
         [DispId(0)]

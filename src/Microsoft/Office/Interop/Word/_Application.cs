@@ -10,7 +10,7 @@ namespace Microsoft.Office.Interop.Word
     /// Late-bound view of Word's application object, declared only for the members used here. The
     /// DispIds must match Word's dispatch IDs.
     /// </summary>
-    [ComImport, DefaultMember("Name"), Guid("00020970-0000-0000-C000-000000000046"), TypeIdentifier]
+    [ComImport, DefaultMember("Name"), Guid("00020970-0000-0000-C000-000000000046"), TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _Application
     {
         [DispId(0)]

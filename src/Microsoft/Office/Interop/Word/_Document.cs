@@ -10,7 +10,7 @@ namespace Microsoft.Office.Interop.Word
     /// Subset of Word's document interface. Member DispIds bind by ID, so the order of declarations
     /// does not matter.
     /// </summary>
-    [ComImport, DefaultMember("Name"), Guid("0002096B-0000-0000-C000-000000000046"), TypeIdentifier]
+    [ComImport, DefaultMember("Name"), Guid("0002096B-0000-0000-C000-000000000046"), TypeIdentifier, InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _Document
     {
         [DispId(0)]
