@@ -117,6 +117,9 @@ namespace Farro
             string TempDir = Path.GetTempPath() + "Farro";
             string TempPath = TempDir + @"\fplate_report_template.docx";
             DirectoryInfo ReportTemplateDirectory = new DirectoryInfo(TempDir);
+            object missing = Missing.Value;
+            object vFalse = false;
+            Microsoft.Office.Interop.Word._Application wordApp = null;
             try
             {
                 if (!ReportTemplateDirectory.Exists)
@@ -124,12 +127,9 @@ namespace Farro
                     ReportTemplateDirectory.Create();
                     File.WriteAllBytes(TempPath, Properties.Resources.fplate_report_template);
                 }
-                object missing = Missing.Value;
-                object vFalse = false;
-
                 // This CLSID is Word's Application class. An instance started this way has no
                 // visible window and is quit at the end of the method.
-                Microsoft.Office.Interop.Word._Application wordApp = (Microsoft.Office.Interop.Word.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046")));
+                wordApp = (Microsoft.Office.Interop.Word.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("000209FF-0000-0000-C000-000000000046")));
                 Object tempFile = TempPath;
                 // Documents.Add creates a new document based on the template. The replacements
                 // below therefore never modify the template file itself.
@@ -321,7 +321,6 @@ namespace Farro
                 // Passing false as SaveChanges closes the document without a prompt. This applies
                 // whether or not it was saved above.
                 doc.Close(ref vFalse, ref missing, ref missing);
-                wordApp.Quit(ref vFalse, ref missing, ref missing);
             }
             catch (Exception ex)
             {
@@ -329,8 +328,9 @@ namespace Farro
             }
             finally
             {
-                // The recursive delete runs even after an exception from Word, removing the
-                // temporary template copy.
+                // Word is quit and the recursive delete runs even after an exception from Word,
+                // removing the temporary template copy.
+                if (wordApp != null) wordApp.Quit(ref vFalse, ref missing, ref missing);
                 ReportTemplateDirectory.Delete(true);
             }
         }

@@ -135,6 +135,9 @@ namespace Farro
             string reportPath = tempPath + "\\rbeam_report_template.docx";
 
             DirectoryInfo dirInfo = new DirectoryInfo(tempPath);
+            object oMissing = System.Reflection.Missing.Value;
+            object oFalse = false;
+            Microsoft.Office.Interop.Word._Application oWord = null;
             try
             {
                 // The template is written only when the folder is missing. The finally block
@@ -147,10 +150,6 @@ namespace Farro
                 }
 
                 // Start Word and open the document template.
-                object oMissing = System.Reflection.Missing.Value;
-                object oFalse = false;
-
-                Microsoft.Office.Interop.Word._Application oWord;
                 Microsoft.Office.Interop.Word._Document oDOC;
 
                 oWord = new Microsoft.Office.Interop.Word.Application();
@@ -423,11 +422,8 @@ namespace Farro
                     }
                 }
 
-                // Close the document and quit Word.
+                // Close the document; Word is quit in finally.
                 oDOC.Close(ref oFalse, ref oMissing, ref oMissing);
-                // Quitting with false suppresses Word's save prompts, so no dialog appears after
-                // the export.
-                oWord.Quit(ref oFalse, ref oMissing, ref oMissing);
             }
             catch (Exception ex)
             {
@@ -435,8 +431,9 @@ namespace Farro
             }
             finally
             {
-                // Runs on success and on failure, so the temp folder and template never outlive
-                // one export.
+                // Runs on success and on failure, so neither Word nor the temp folder and template
+                // outlive one export. Quitting with false suppresses Word's save prompts.
+                if (oWord != null) oWord.Quit(ref oFalse, ref oMissing, ref oMissing);
                 dirInfo.Delete(true);
             }
 

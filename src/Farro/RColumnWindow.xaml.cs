@@ -116,6 +116,10 @@ namespace Farro
             string temp_folder = Path.GetTempPath() + "Farro";
             string temp_template_path = temp_folder + "\\rcolumn_report_template.docx";
             DirectoryInfo TempDir = new DirectoryInfo(temp_folder);
+            // Type.Missing makes Word use its default for each optional COM argument.
+            object Empty = Type.Missing;
+            object objFalse = false;
+            _Application wordApp = null;
             try
             {
                 // The template is written only when the folder is freshly created. Because finally
@@ -127,11 +131,7 @@ namespace Farro
                     File.WriteAllBytes(temp_template_path, Properties.Resources.rcolumn_report_template);
                 }
 
-                // Type.Missing makes Word use its default for each optional COM argument.
-                object Empty = Type.Missing;
-                object objFalse = false;
-
-                _Application wordApp = new Application();
+                wordApp = new Application();
                 object objTemplatePath = temp_template_path;
                 // Creates a new document based on the template, so the placeholders are replaced
                 // in the copy and not in the file.
@@ -368,10 +368,10 @@ namespace Farro
                 // Closing without saving leaves the temporary template untouched. This also runs
                 // when the user cancels the save dialog.
                 wordDoc.Close(ref objFalse, ref Empty, ref Empty);
-                wordApp.Quit(ref objFalse, ref Empty, ref Empty);
             }
             catch (Exception Exc) { MessageBox.Show(Exc.Message); }
-            finally { TempDir.Delete(true); }
+            // Word is quit after an error too, so no hidden instance keeps the template open.
+            finally { if (wordApp != null) wordApp.Quit(ref objFalse, ref Empty, ref Empty); TempDir.Delete(true); }
         }
 
         /// <summary>

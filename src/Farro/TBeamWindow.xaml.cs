@@ -164,6 +164,9 @@ namespace Farro
 
 
             DirectoryInfo temporary = new DirectoryInfo(@remporaryPath);
+            object Unknown = System.Reflection.Missing.Value;
+            object FALSE = false;
+            Microsoft.Office.Interop.Word._Application application = null;
 
             try
             {
@@ -178,10 +181,7 @@ namespace Farro
                     
                 }
 
-                object Unknown = System.Reflection.Missing.Value;
-                object FALSE = false;
-
-                Microsoft.Office.Interop.Word._Application application = new Microsoft.Office.Interop.Word.Application();
+                application = new Microsoft.Office.Interop.Word.Application();
                 object remporaryFile = remporaryFilePath;
 
                 // Documents.Add uses the file as a template, so Word opens a new unsaved document
@@ -356,10 +356,9 @@ namespace Farro
                     }
                 }
 
-                // Passing false closes the document and quits Word without prompting to save
-                // changes.
+                // Passing false closes the document, and quits Word in finally, without prompting
+                // to save changes.
                 document.Close(ref FALSE, ref Unknown, ref Unknown);
-                application.Quit(ref FALSE, ref Unknown, ref Unknown);
 
             }
             catch(Exception ex)
@@ -369,8 +368,9 @@ namespace Farro
             }
             finally
             {
-                // This runs on success, cancel and error alike, removing the extracted template
-                // together with its directory.
+                // This runs on success, cancel and error alike, quitting Word and removing the
+                // extracted template together with its directory.
+                if (application != null) application.Quit(ref FALSE, ref Unknown, ref Unknown);
                 temporary.Delete(true);
             }
         }

@@ -130,6 +130,9 @@ namespace Farro
             string wordPath = tempPath + "\\wall_report_template.docx";
 
             DirectoryInfo directoryInfo = new DirectoryInfo(tempPath);
+            object missingValue = System.Reflection.Missing.Value;
+            object doNotSaveChanges = false;
+            Application application = null;
             try
             {
                 // The template is extracted only when the folder is newly created. The finally
@@ -141,10 +144,7 @@ namespace Farro
                     File.WriteAllBytes(wordPath, Properties.Resources.wall_report_template);
                 }
 
-                object missingValue = System.Reflection.Missing.Value;
-                object doNotSaveChanges = false;
-
-                Application application = new Application();
+                application = new Application();
 
                 object wordTemplate = wordPath;
                 // Documents.Add creates a new document based on the template, so the extracted
@@ -358,7 +358,6 @@ namespace Farro
                 // Changes are discarded on close. The only file written is the SaveAs target, so
                 // cancelling the dialog leaves nothing on disk.
                 document.Close(ref doNotSaveChanges, ref missingValue, ref missingValue);
-                application.Quit(ref doNotSaveChanges, ref missingValue, ref missingValue);
             }
             catch (Exception exception)
             {
@@ -366,8 +365,9 @@ namespace Farro
             }
             finally
             {
-                // Delete(true) removes the folder and everything in it. It runs whether the export
-                // succeeded or threw.
+                // Word is quit and Delete(true) removes the folder and everything in it. Both run
+                // whether the export succeeded or threw.
+                if (application != null) application.Quit(ref doNotSaveChanges, ref missingValue, ref missingValue);
                 directoryInfo.Delete(true);
             }
         }

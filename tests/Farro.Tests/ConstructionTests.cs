@@ -50,6 +50,8 @@ namespace Farro.Tests
             Assert.Equal(0.5 * 1.75 * (0.4 - 2 * 0.0313) * 0.55, result.kT_Q2z.Qb2, 9);
             Assert.Equal(1 * 0.000503 * 0.55, result.kT_Q2z.Qsw2, 9);
             Assert.Equal(0, result.kT_Q1z.value);
+            // The moment on the inclined section is checked as well.
+            Assert.Equal(1.218, result.kT_MQz.value);
         }
 
         [Fact]
@@ -69,6 +71,7 @@ namespace Farro.Tests
             Assert.Equal(Qult1, result.kT_Q1z.Qult1, 9);
             Assert.Equal(System.Math.Round(0.00980665 / Qult1, 3), result.kT_Q1z.value);
             Assert.Equal(0.074, result.kT_Q2z.value);
+            Assert.Equal(1.488, result.kT_MQz.value);
         }
 
         [Fact]
@@ -87,6 +90,19 @@ namespace Farro.Tests
             // The axial force widens the compressed zone of both eccentric compression checks.
             Assert.Equal(0.675, result.kT_Nz.value);
             Assert.Equal(0.767, result.kT_Ny.value);
+            Assert.Equal(2.101, result.kT_MQz.value);
+        }
+
+        [Fact]
+        public void RColumn_in_tension_keeps_each_moment_on_its_own_check()
+        {
+            var column = new RColumn();
+            column.combinations[0].force_norm_full.Nx = 0.1;
+            column.combinations[0].force_norm_full.My = 0.01;
+            column.combinations[0].force_norm_full.Mz = 0;
+            column.Compute();
+            // As in compression, My goes to kT_Nz and Mz to kT_Ny.
+            Assert.True(column.combinations[0].result.kT_Nz.value > column.combinations[0].result.kT_Ny.value);
         }
 
         [Fact]
@@ -116,7 +132,7 @@ namespace Farro.Tests
             // compression, so h0 ends at those bars.
             Assert.Equal(0, result.kT_Mx.value);
             Assert.Equal(0.2 - 0.03 - 0.03, result.kT_Mx.h0s, 9);
-            Assert.Equal(0.629, result.kT_Ny.value);
+            Assert.Equal(0.631, result.kT_Ny.value);
         }
     }
 }

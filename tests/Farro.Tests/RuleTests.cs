@@ -74,6 +74,11 @@ namespace Farro.Tests
             // An unknown class keeps the previous strengths.
             bar.Class = "A1000";
             Assert.Equal(500, bar.Rsn);
+            // A class set on a heated bar is reduced for its temperature at once.
+            var hot = new Rebar("A240");
+            hot.T = 400;
+            hot.Class = "A500";
+            Assert.Equal(new Rebar("A500") { T = 400 }.RsT, hot.RsT);
         }
 
         [Fact]
@@ -143,6 +148,10 @@ namespace Farro.Tests
             Assert.Equal(0.0313, thermal_calculation.at("oneway", 90, 0.2, concrete), 6);
             Assert.Equal(0.03157, thermal_calculation.at("twoway", 90, 0.2, concrete), 6);
             Assert.Equal(0, thermal_calculation.at("none", 90, 0.2, concrete));
+            // A thin section hotter than Tcr throughout is lost down to mid-depth.
+            var thin = System.Threading.Tasks.Task.Run(() => thermal_calculation.at("twoway", 240, 0.05, concrete));
+            Assert.True(thin.Wait(10000));
+            Assert.Equal(0.025, thin.Result, 9);
             // The carbonate aggregate's Tcr is 600° instead of 500°.
             concrete.Type = "Бетон тяжелый на карбонатном заполнителе";
             Assert.Equal(0.02085, thermal_calculation.at("oneway", 90, 0.2, concrete), 6);
@@ -161,6 +170,29 @@ namespace Farro.Tests
             Assert.Equal(0.2 / 6, stretched.x, 9);
             Assert.Equal(0, torn.x);
             Assert.Equal(20 * 0.3 * compressed.x * (0.35 - 0.5 * compressed.x), compressed.Mb, 9);
+
+            // αR = ξR·(1 - 0.5·ξR) ≈ 0.38: a moment of 0.4 over Rb·b·h0² = 0.735 needs the
+            // compression steel.
+            var strong = strength_calculation.Bending(0.4, 0.3, 0, 0.4, 20, 400, 400, 200000, 0.001, 0.0002, 0.05, 0.05);
+            Assert.Equal(strong.ksi_r * (1 - 0.5 * strong.ksi_r), strong.ar, 9);
+            Assert.Equal(400 * 0.0002 * 0.3, strong.Msc, 9);
+            // In the web of a T the same limit decides: αm = 0.5 needs the compression steel.
+            var web = strength_calculation.Bending_Tavr(0.6, 0.2, 0.05, 0.4, 0, 0.71, 20, 400, 400, 200000, 0.004, 0.0002, 0.05, 0.05);
+            Assert.Equal(0.5, web.am, 9);
+            Assert.Equal(0.0002, web.Asc);
+        }
+
+        [Fact]
+        public void Stiffness_adds_the_bars_with_their_own_modulus_at_their_distance_from_the_centroid()
+        {
+            double bars = 0.7 * 200000 * 0.001 * (0.15 * 0.15 + 0.15 * 0.15);
+            Assert.Equal(30000 * 0.3 * Math.Pow(0.4, 3) / 12 + bars, strength_calculation.Stiffness_Rectangular(0.4, 0.3, 30000, 200000, 200000, 0.001, 0.001, 0.05, 0.05), 6);
+            // A flange 1.0 × 0.1 over a web 0.2 × 0.5 puts the centroid 0.2 below the flange face.
+            double bare = strength_calculation.Stiffness_Tavr(0.6, 0.2, 0.1, 1.0, 30000, 200000, 200000, 0, 0, 0.05, 0.05);
+            Assert.Equal(bare + 0.7 * 200000 * 0.001 * (0.35 * 0.35 + 0.15 * 0.15), strength_calculation.Stiffness_Tavr(0.6, 0.2, 0.1, 1.0, 30000, 200000, 200000, 0.001, 0.001, 0.05, 0.05), 6);
+            // A T whose flange is as wide as its web is a rectangle, heated layers included.
+            Assert.Equal(strength_calculation.Stiffness_Rectangular(0.6, 0.2, 30000, 200000, 200000, 0.001, 0.001, 0.05, 0.05, 0.03, 0.02),
+                strength_calculation.Stiffness_Tavr(0.6, 0.2, 0.1, 0.2, 30000, 200000, 200000, 0.001, 0.001, 0.05, 0.05, 0.03, 0.02), 6);
         }
 
         [Fact]

@@ -248,6 +248,7 @@ namespace Farro.Model
                 get_M(e.reinforcement, e.force_norm_full, e.result);
                 get_Q1(e.force_norm_full, e.result);
                 get_Q2(e.reinforcement, e.force_norm_full, e.result);
+                get_MQ(e.reinforcement, e.force_norm_full, e.result);
             }
         }
     }

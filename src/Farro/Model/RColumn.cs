@@ -122,11 +122,11 @@ namespace Farro.Model
                 {
                     // The width is reduced by 2·at2 and the depth checks pass at1. L is passed for
                     // the member length.
-                    rs.kT_Ny = strength_calculation.Eccentric_Stretching(h, b - 2.0 * at2, L, f.Nx, f.My, concrete.RbT, first_RsT_average, second_RsT_average, first_RsE_average, first_As_sum, second_As_sum, a1, a2, at1);
+                    rs.kT_Nz = strength_calculation.Eccentric_Stretching(h, b - 2.0 * at2, L, f.Nx, f.My, concrete.RbT, first_RsT_average, second_RsT_average, first_RsE_average, first_As_sum, second_As_sum, a1, a2, at1);
                 }
                 else
                 {
-                    rs.kT_Ny = strength_calculation.Eccentric_Stretching(h, b - 2.0 * at2, L, f.Nx, Math.Abs(f.My), concrete.RbT, second_RsT_average, first_RsT_average, second_RsE_average, second_As_sum, first_As_sum, a2, a1, at1);
+                    rs.kT_Nz = strength_calculation.Eccentric_Stretching(h, b - 2.0 * at2, L, f.Nx, Math.Abs(f.My), concrete.RbT, second_RsT_average, first_RsT_average, second_RsE_average, second_As_sum, first_As_sum, a2, a1, at1);
                 }
 
                 // The second direction uses the side columns of bars at a3 and b - a4. Its
@@ -139,11 +139,11 @@ namespace Farro.Model
                 second_RsE_average = (Au2.EsT * rf.Au2S + As4.EsT * rf.As4S + Au4.EsT * rf.Au4S) / second_As_sum;
                 if (f.Mz >= 0)
                 {
-                    rs.kT_Nz = strength_calculation.Eccentric_Stretching(b, h - 2.0 * at1, L, f.Nx, f.Mz, concrete.RbT, first_RsT_average, second_RsT_average, first_RsE_average, first_As_sum, second_As_sum, a3, a4, at2);
+                    rs.kT_Ny = strength_calculation.Eccentric_Stretching(b, h - 2.0 * at1, L, f.Nx, f.Mz, concrete.RbT, first_RsT_average, second_RsT_average, first_RsE_average, first_As_sum, second_As_sum, a3, a4, at2);
                 }
                 else
                 {
-                    rs.kT_Nz = strength_calculation.Eccentric_Stretching(b, h - 2.0 * at1, L, f.Nx, Math.Abs(f.Mz), concrete.RbT, second_RsT_average, first_RsT_average, second_RsE_average, second_As_sum, first_As_sum, a4, a3, at2);
+                    rs.kT_Ny = strength_calculation.Eccentric_Stretching(b, h - 2.0 * at1, L, f.Nx, Math.Abs(f.Mz), concrete.RbT, second_RsT_average, first_RsT_average, second_RsE_average, second_As_sum, first_As_sum, a4, a3, at2);
                 }
             }
             else
@@ -154,8 +154,8 @@ namespace Farro.Model
                 double second_RsT_average = (Au3.RsT * rf.Au3S + As2.RsT * rf.As2S + Au4.RsT * rf.Au4S) / second_As_sum;
                 double first_RsE_average = (Au1.EsT * rf.Au1S + As1.EsT * rf.As1S + Au2.EsT * rf.Au2S) / first_As_sum;
                 double second_RsE_average = (Au3.EsT * rf.Au3S + As2.EsT * rf.As2S + Au4.EsT * rf.Au4S) / second_As_sum;
-                // In the compression branch, the My check writes kT_Nz and the Mz check writes
-                // kT_Ny. The stretching branch above pairs them the other way round.
+                // As in the stretching branch, the My check writes kT_Nz and the Mz check writes
+                // kT_Ny.
                 if (f.My >= 0)
                 {
                     // The effective length comes from L and kL. The heated flexural stiffness
@@ -284,6 +284,7 @@ namespace Farro.Model
                 get_N(e.parameter, e.reinforcement, e.force_norm_full, e.result);
                 get_Q1(e.force_norm_full, e.result);
                 get_Q2(e.reinforcement, e.force_norm_full, e.result);
+                get_MQ(e.reinforcement, e.force_norm_full, e.result);
             }
         }
     }

@@ -53,8 +53,8 @@ namespace Farro.Model
                         Rsw = 300;
                         break;
                 }
-                // Every class change resets the heated values to the normal ones, so heated() must
-                // run after it, which setting T does.
+                // Every class change resets the heated values to the normal ones, then heated()
+                // reduces them again for the current T.
                 RsT = Rsn;
                 Rscn = Rsn;
                 RscT = Rscn;
@@ -62,6 +62,7 @@ namespace Farro.Model
                 // Es is fixed at 200000 for every class.
                 Es = 200000;
                 EsT = Es;
+                heated();
 
                 OnPropertyChanged("Class");
             }

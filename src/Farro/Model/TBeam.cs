@@ -231,6 +231,7 @@ namespace Farro.Model
                 get_M(combination.reinforcement, combination.force_norm_full, combination.result);
                 get_Q1(combination.force_norm_full, combination.result);
                 get_Q2(combination.reinforcement, combination.force_norm_full, combination.result);
+                get_MQ(combination.reinforcement, combination.force_norm_full, combination.result);
             }
         }
     }

@@ -21,9 +21,9 @@ namespace Farro.Model
             double B1 = As * (Math.Pow(x0 + at1 - _as, 2));
             double A2 = Esc / Eb;
             double B2 = Asc * (Math.Pow(x0 + at2 - asc, 2));
-            // Steel terms are scaled by 0.7 and weighted by the modular ratio Es/Eb. With Es =
-            // 200000 and Eb = 30000, A1 is about 6.67.
-            double B = Eb * Ib + 0.7 * (A1 * Es * B1 + A2 * Esc * B2); // Жесткость сечения
+            // Steel terms are scaled by 0.7 and turned into concrete by the modular ratio Es/Eb.
+            // With Es = 200000 and Eb = 30000, A1 is about 6.67.
+            double B = Eb * Ib + 0.7 * Eb * (A1 * B1 + A2 * B2); // Жесткость сечения
             return B;
         }
         internal static double Stiffness_Tavr(double h, double b, double ht, double bt, double Eb, double Es, double Esc, double As, double Asc, double _as, double asc, double at1 = 0, double at2 = 0,
@@ -38,14 +38,13 @@ namespace Farro.Model
             // Centroid of a flange bt*ht on top of a web b*(h-ht), measured from the flange face.
             double x0 = (bt * Math.Pow(ht, 2) + b * (h - ht) * (2 * ht + (h - ht))) / (2 * (bt * ht + b * (h - ht)));
             double Ib = (bt * Math.Pow(ht, 3) + b * Math.Pow(h - ht, 3)) / 12 + bt * ht * Math.Pow(x0 - ht / 2, 2) + b * (h - ht) * Math.Pow((h - ht) / 2 + ht - x0, 2);
-            // x1 takes at1 and at2 away from h a second time, because h was already reduced above.
-            // It also ignores the flange centroid x0.
-            double x1 = (h - at1 - at2) / 2;
+            // x1 is the distance from the centroid x0 to the reduced web face, where As sits.
+            double x1 = h - x0;
             double A1 = Es / Eb;
             double B1 = As * (Math.Pow(x1 + at1 - _as, 2));
             double A2 = Esc / Eb;
-            double B2 = Asc * (Math.Pow(x1 + at2 - asc, 2));
-            double B = Eb * Ib + 0.7 * (A1 * Es * B1 + A2 * Esc * B2); // Жесткость сечения
+            double B2 = Asc * (Math.Pow(x0 + at2 - asc, 2));
+            double B = Eb * Ib + 0.7 * Eb * (A1 * B1 + A2 * B2); // Жесткость сечения
             return B;
         }
         internal static Result_Item Eccentric_Stretching(double h, double b, double L, double N, double M, double Rb, double Rs, double Rsc, double Es, double As, double Asc,
@@ -124,7 +123,7 @@ namespace Farro.Model
             // against an ultimate concrete strain of 0.0035. With Rs/Es = 0.002 this gives
             // 0.8/1.571, about 0.509.
             double ksi_r = 0.8 / (1 + Rs / Es / 0.0035);
-            double ar = ksi_r / (1 - 0.5 * ksi_r);
+            double ar = ksi_r * (1 - 0.5 * ksi_r);
             double Asctr = (M - ar * Rb * b * h0s * h0s) / (Rsc * h0sc);
             // Compression steel is counted only up to the amount the moment needs. A negative
             // demand drops it to zero, and a demand at or above Asc keeps the full area.
@@ -184,7 +183,7 @@ namespace Farro.Model
                 h0sc = h - _as - asc;
             }
             double ksi_r = 0.8 / (1 + Rs / Es / 0.0035);
-            double ar = ksi_r / (1 - 0.5 * ksi_r);
+            double ar = ksi_r * (1 - 0.5 * ksi_r);
             Result_Item A = new Result_Item();
             // If the flange alone can balance the tension steel, the neutral axis stays in the
             // flange and the section is treated as a rectangle of width bt.

@@ -147,7 +147,10 @@ namespace Farro.Model
                         Er1 = 1250 - 1230 * (Erf(x1) + Erf(x2) - 1);
                         result += 0.00001;
                     }
-                    while (Er1 >= concrete.Tcr);
+                    // Past mid-depth the temperature rises again towards the other face, so a
+                    // section hotter than Tcr throughout stops at t / 2.
+                    while (Er1 >= concrete.Tcr && result < t / 2);
+                    result = Math.Min(result, t / 2);
                     break;
                 default:
                     break;
