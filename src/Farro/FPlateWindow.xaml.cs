@@ -335,37 +335,30 @@ namespace Farro
             }
         }
         /// <summary>
-        /// Arguments reach Find.Execute by position, not by their local names. In order they fill
-        /// FindText, MatchCase, MatchWholeWord, MatchWildcards, MatchSoundsLike, MatchAllWordForms,
-        /// Forward, Wrap, Format, ReplaceWith, Replace, MatchKashida, MatchDiacritics,
-        /// MatchAlefHamza and MatchControl. As a result, matchAllWordForms (true) turns on
-        /// whole-word matching, matchKashida (true) sets Forward, replace (1) sets Wrap to
-        /// continue, and matchWholeWord (2) sets Replace to all. Each call therefore replaces every
-        /// match in the document.
+        /// Each call replaces every whole-word match in the document, searching forward and
+        /// wrapping to continue from the start.
         /// </summary>
         private void FindAndReplace(Microsoft.Office.Interop.Word._Application application, object findText, object replaceWithText, object matchWildCards = null)
         {
             object matchCase = false;
-            object matchAllWordForms = true;
-            object forward = false;
+            object matchWholeWord = true;
+            object matchSoundsLike = false;
+            object matchAllWordForms = false;
+            object forward = true;
             object format = false;
-            object matchKashida = true;
+            object matchKashida = false;
             object matchDiacritics = false;
             object matchAlefHamza = false;
             object matchControl = false;
-            object readingOrder = false;
-            object matchControlCharacters = false;
-            object matchWholeWord = 2;
-            object replace = 1;
-            // Renaming or reassigning the locals above does not change which option each value
-            // sets. Only moving a ref argument to another position does.
+            object replace = 2;
+            object wrap = 1;
             application.Selection.Find.Execute(
                 ref findText, ref matchCase,
-                ref matchAllWordForms, ref matchWildCards, ref forward,
-                ref format, ref matchKashida, ref replace,
-                ref matchDiacritics, ref replaceWithText, ref matchWholeWord,
-                ref matchAlefHamza, ref matchControl, ref readingOrder,
-                ref matchControlCharacters);
+                ref matchWholeWord, ref matchWildCards, ref matchSoundsLike,
+                ref matchAllWordForms, ref forward, ref wrap,
+                ref format, ref replaceWithText, ref replace,
+                ref matchKashida, ref matchDiacritics, ref matchAlefHamza,
+                ref matchControl);
         }
         public event PropertyChangedEventHandler PropertyChanged;
 

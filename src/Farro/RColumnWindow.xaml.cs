@@ -384,27 +384,27 @@ namespace Farro
             object objFalse = false;
             object objTrue = true;
 
-            object isForward = false;
-            object wrap = true;
+            object format = false;
+            object forward = true;
             object replace = 2;
-            object matchKashidaObj = false;
-            object replaceAll = 1;
+            object matchKashida = false;
+            object wrap = 1;
 
             // By position these fill Find.Execute as: MatchCase false, MatchWholeWord true,
             // MatchWildcards from the caller, Forward true, Wrap 1 (continue), Format false,
-            // Replace 2 (all). The local variable names do not follow these slots.
+            // Replace 2 (all).
             application.Selection.Find.Execute(ref findText,
                                           ref objFalse,
                                           ref objTrue,
                                           ref matchWildCards,
                                           ref objFalse,
                                           ref objFalse,
+                                          ref forward,
                                           ref wrap,
-                                          ref replaceAll,
-                                          ref isForward,
+                                          ref format,
                                           ref replaceWithText,
                                           ref replace,
-                                          ref matchKashidaObj,
+                                          ref matchKashida,
                                           ref objFalse,
                                           ref objFalse,
                                           ref objFalse);

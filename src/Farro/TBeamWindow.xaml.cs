@@ -139,11 +139,11 @@ namespace Farro
             object matchSoundsLike = false;
             object matchAllWordForms = false;
             object forward = true;
-            object findwrap = false;
+            object matchAlefHamza = false;
             object format = false;
-            object ignorePunctuation = false;
-            object ignoreSpace = false;
-            object useFuzzy = false;
+            object matchKashida = false;
+            object matchDiacritics = false;
+            object matchControl = false;
             // 2 is Word's replace-all value.
             object wdReplaceAll = 2;
             // 1 is Word's continue-wrap value, so the search runs through the whole document
@@ -153,18 +153,18 @@ namespace Farro
             application.Selection.Find.Execute(ref findText, ref matchCase, ref matchWholeWord, ref matchWildCards,
                            ref matchSoundsLike, ref matchAllWordForms, ref forward,
                            ref wrap, ref format, ref replaceWithText,
-                           ref wdReplaceAll, ref ignorePunctuation, ref ignoreSpace,
-                           ref findwrap, ref useFuzzy);
+                           ref wdReplaceAll, ref matchKashida, ref matchDiacritics,
+                           ref matchAlefHamza, ref matchControl);
         }
 
         private void Report_Click(object sender, RoutedEventArgs e)
         {
-            string remporaryPath = Path.GetTempPath() + "Farro";
-            string remporaryFilePath = remporaryPath + "\\tbeam_report_template.docx";
+            string temporaryPath = Path.GetTempPath() + "Farro";
+            string temporaryFilePath = temporaryPath + "\\tbeam_report_template.docx";
 
 
-            DirectoryInfo temporary = new DirectoryInfo(@remporaryPath);
-            object Unknown = System.Reflection.Missing.Value;
+            DirectoryInfo temporary = new DirectoryInfo(temporaryPath);
+            object missing = System.Reflection.Missing.Value;
             object FALSE = false;
             Microsoft.Office.Interop.Word._Application application = null;
 
@@ -176,17 +176,17 @@ namespace Farro
                     temporary.Create();
                     // The template is written only when the directory is missing. The finally
                     // block deletes the directory, so each run extracts the template again.
-                    File.WriteAllBytes(remporaryFilePath, Properties.Resources.tbeam_report_template);
+                    File.WriteAllBytes(temporaryFilePath, Properties.Resources.tbeam_report_template);
 
                     
                 }
 
                 application = new Microsoft.Office.Interop.Word.Application();
-                object remporaryFile = remporaryFilePath;
+                object temporaryFile = temporaryFilePath;
 
                 // Documents.Add uses the file as a template, so Word opens a new unsaved document
                 // and the template file itself is not modified.
-                Microsoft.Office.Interop.Word._Document document = application.Documents.Add(ref remporaryFile, ref Unknown, ref Unknown, ref Unknown);
+                Microsoft.Office.Interop.Word._Document document = application.Documents.Add(ref temporaryFile, ref missing, ref missing, ref missing);
 
                 FindAndReplace(application, "_Name", TBeam1.Name);
                 FindAndReplace(application, "_REI", TBeam1.REI.ToString());
@@ -358,7 +358,7 @@ namespace Farro
 
                 // Passing false closes the document, and quits Word in finally, without prompting
                 // to save changes.
-                document.Close(ref FALSE, ref Unknown, ref Unknown);
+                document.Close(ref FALSE, ref missing, ref missing);
 
             }
             catch(Exception ex)
@@ -370,7 +370,7 @@ namespace Farro
             {
                 // This runs on success, cancel and error alike, quitting Word and removing the
                 // extracted template together with its directory.
-                if (application != null) application.Quit(ref FALSE, ref Unknown, ref Unknown);
+                if (application != null) application.Quit(ref FALSE, ref missing, ref missing);
                 temporary.Delete(true);
             }
         }

@@ -384,33 +384,30 @@ namespace Farro
 
             object matchCase = false;
             object matchWholeWord = true;
+            object matchSoundsLike = false;
+            object matchAllWordForms = false;
+            object forward = true;
+            object format = false;
             object matchKashida = false;
             object matchDiacritics = false;
-            object matchAlefHamza = true;
-            object matchPrefix = false;
-            object matchSuffix = false;
-            object matchSoundsLike = false;
-            object nmatchAllWordForms = false;
+            object matchAlefHamza = false;
             object matchControl = false;
-            // Word binds these arguments by position, not by variable name. The value 2 lands in
-            // Replace, which means replace all. The value 1 from replace lands in Wrap, so the
-            // search continues past the end of the document. The true held in matchAlefHamza lands
-            // in Forward.
-            object range = 2;
-            object replace = 1;
+            // 2 is replace all, and 1 wraps the search on past the end of the document.
+            object replace = 2;
+            object wrap = 1;
             //after such preparation there's code of Find procedure itself:
             application.Selection.Find.Execute(ref findText, ref matchCase,
                                          ref matchWholeWord,
                                          ref matchWildCards,
-                                         ref matchKashida,
+                                         ref matchSoundsLike,
+                                         ref matchAllWordForms,
+                                         ref forward,
+                                         ref wrap,
+                                         ref format,
+                                         ref replaceWithText,
+                                         ref replace, ref matchKashida,
                                          ref matchDiacritics,
                                          ref matchAlefHamza,
-                                         ref replace,
-                                         ref matchPrefix,
-                                         ref replaceWithText,
-                                         ref range, ref matchSuffix,
-                                         ref matchSoundsLike,
-                                         ref nmatchAllWordForms,
                                          ref matchControl);
 
         }
