@@ -37,10 +37,9 @@ namespace Farro
             {
                 Owner = Window.GetWindow(this)
             };
-            var result = settingsWindow.ShowDialog();
 
             // ShowDialog returns a nullable bool. Only an explicit true applies the value.
-            if (result == true)
+            if (settingsWindow.ShowDialog() == true)
             {
                 var bindingExpression = _text.GetBindingExpression(TextBox.TextProperty);
                 // Only text boxes whose binding source is a Combination are updated, and
@@ -104,7 +103,7 @@ namespace Farro
             {
                 MessageBox.Show("Пожалуйста, проверьте исходные данные. Некоторые из них некорректны.");
                 return;
-            };
+            }
 
             FPlate1.Compute();
         }

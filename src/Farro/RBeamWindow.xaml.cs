@@ -414,7 +414,7 @@ namespace Farro
                     // document is discarded on close.
                     if (userPath.Length > 0)
                     {
-                        object sfdPath = (object)userPath;
+                        object sfdPath = userPath;
                         oDOC.SaveAs(ref sfdPath, Type.Missing, Type.Missing, Type.Missing,
                             Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                             Type.Missing, Type.Missing, Type.Missing, Type.Missing,

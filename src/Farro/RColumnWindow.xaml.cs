@@ -45,8 +45,7 @@ namespace Farro
             var dialog = new SetReinforcement();
             // Setting the owner keeps the modal dialog above this window.
             dialog.Owner = Window.GetWindow(this);
-            var dialog_result = dialog.ShowDialog();
-            if (dialog_result == true)
+            if (dialog.ShowDialog() == true)
             {
                 var binding_expression = current_textbox.GetBindingExpression(TextBox.TextProperty);
                 // Acts only when the TextBox's Text binding resolves to an object whose exact type
@@ -351,9 +350,8 @@ namespace Farro
                 dlg.Filter = "Word документ (*.docx)|*.docx";
                 // A timestamp in the default name keeps repeated reports from overwriting each
                 // other and lets them sort by time.
-                string CurrentTime = DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss");
                 dlg.FileName = "Расчет огнестойкости колонны прямоугольного сечения " +
-                    CurrentTime;
+                    DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss");
                 if (dlg.ShowDialog() == true)
                 {
                     object objValue = dlg.FileName;

@@ -40,8 +40,7 @@ namespace Farro.Model
                 DTMP = 6379.60017324428279487120 + XSquared * DTMP;
                 DTMP = 34216.5257924628539269706 + XSquared * DTMP;
                 DTMP = 80437.3630960840172826266 + XSquared * DTMP;
-                double Erf = Sign * 1.1283791670955125738961589 * X * TMP / DTMP;
-                return Erf;
+                return Sign * 1.1283791670955125738961589 * X * TMP / DTMP;
             }
 
             else if (X > 10)
@@ -53,8 +52,7 @@ namespace Farro.Model
             {
                 // For |X| of 0.5 and above, the value comes from ErfC so that precision holds in
                 // the tail.
-                double Erf = Sign * (1 - ErfC(X));
-                return Erf;
+                return Sign * (1 - ErfC(X));
             }
 
         }
@@ -68,14 +66,12 @@ namespace Farro.Model
 
             else if (X < 0.5)
             {
-                double ERFC = 1 - Erf(X);
-                return ERFC;
+                return 1 - Erf(X);
             }
 
             else if (X >= 10)
             {
-                double ERFC = 0;
-                return ERFC;
+                return 0;
             }
 
             else
@@ -98,9 +94,7 @@ namespace Farro.Model
                 DTMP = 4958.827564721139794383835 + X * DTMP;
                 DTMP = 1826.334884229511393397625 + X * DTMP;
 
-                double ERFC = Math.Exp(-1 * X * X) * TMP / DTMP;
-
-                return ERFC;
+                return Math.Exp(-1 * X * X) * TMP / DTMP;
             }
         }
         internal static double at(string scheme, int REI, double t, Concrete concrete)
